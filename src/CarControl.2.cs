@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class CarControl : MonoBehaviour {
+public partial class CarControl : MonoBehaviour {
 
 	public float carSpeed = 6;
 	public Transform centerOfMass;
@@ -20,14 +20,6 @@ public class CarControl : MonoBehaviour {
     public bool accelerationUp;
     public bool accelerationDown;
     public bool isBraking;
-	void Start () 
-	{
-	}
-	
-	
-	void Update () 
-	{
-	}//UPDATE
 	
 	
 

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Araba Kontrolü Ücretli Sürüm
 /// </summary>
-public class CarControl : MonoBehaviour
+public partial class CarControl : MonoBehaviour
 {
 	//áleri pedali ve konumu
 	public Texture2D pGasTexture;
