@@ -111,7 +111,7 @@ public static class Host
 				case "wait": frames = (int)Math.Round(Number(word[1]) / Time.deltaTime); break;
 				case "load": Application.LoadLevel(int.Parse(word[1])); break;
 				case "move": car.transform.position = Vector(word); Carry(car); break;
-				case "rotate": car.transform.rotation = Quaternion.Euler(Vector(word).x, Vector(word).y, Vector(word).z); Carry(car); break;
+				case "rotate": Vector3 turn = Vector(word); car.transform.rotation = Quaternion.Euler(turn.x, turn.y, turn.z); Carry(car); break;
 				case "speed":
 					// A 0.5 m wheel turns speed / (2 pi 0.5) times a second.
 					car.GetComponent<Rigidbody>().velocity = car.transform.rotation * Vector3.forward * Number(word[1]);
@@ -157,15 +157,18 @@ public static class Host
 			WheelCollider wheel = o.GetComponent<WheelCollider>();
 			if (wheel != null)
 				text += " motor " + Round(wheel.motorTorque) + " brake " + Round(wheel.brakeTorque) + " steer " + Round(wheel.steerAngle) + " rpm " + Round(wheel.rpm);
-			if (o.GetComponent<Light>() != null)
-				text += " light " + Round(o.GetComponent<Light>().intensity);
+			Light light = o.GetComponent<Light>();
+			if (light != null)
+				text += " light " + Round(light.intensity);
 			AudioSource audio = o.GetComponent<AudioSource>();
 			if (audio != null)
 				text += " volume " + Round(audio.volume) + " pitch " + Round(audio.pitch) + (audio.isPlaying ? " playing" : "");
-			if (o.GetComponent<Rigidbody>() != null)
-				text += " velocity " + o.GetComponent<Rigidbody>().velocity + " force " + o.GetComponent<Rigidbody>().force;
-			if (o.GetComponent<Renderer>() != null)
-				text += " colour " + o.GetComponent<Renderer>().materials[0].color;
+			Rigidbody body = o.GetComponent<Rigidbody>();
+			if (body != null)
+				text += " velocity " + body.velocity + " force " + body.force;
+			Renderer renderer = o.GetComponent<Renderer>();
+			if (renderer != null)
+				text += " colour " + renderer.materials[0].color;
 			Console.WriteLine(text);
 		}
 	}

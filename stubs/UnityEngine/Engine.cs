@@ -84,11 +84,13 @@ namespace UnityEngine
 			for (int i = touches.Count - 1; i >= 0; i--)
 			{
 				Touch touch = touches[i];
-				touch.phase = TouchPhase.Stationary;
-				if (touches[i].phase == TouchPhase.Ended || touches[i].phase == TouchPhase.Canceled)
+				if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 					touches.RemoveAt(i);
 				else
+				{
+					touch.phase = TouchPhase.Stationary;
 					touches[i] = touch;
+				}
 			}
 			if (pending >= 0)
 				Load(pending);
