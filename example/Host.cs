@@ -83,10 +83,14 @@ public static class Host
 	{
 		T script = owner.AddComponent<T>();
 		foreach (FieldInfo field in typeof(T).GetFields())
-			if (field.GetValue(script) == null && field.FieldType == typeof(Texture2D))
+		{
+			if (field.GetValue(script) != null)
+				continue;
+			if (field.FieldType == typeof(Texture2D))
 				field.SetValue(script, new Texture2D(field.Name));
-			else if (field.GetValue(script) == null && field.FieldType == typeof(Font))
+			else if (field.FieldType == typeof(Font))
 				field.SetValue(script, new Font(field.Name));
+		}
 		return script;
 	}
 
@@ -113,10 +117,11 @@ public static class Host
 				case "move": car.transform.position = Vector(word); Carry(car); break;
 				case "rotate": Vector3 turn = Vector(word); car.transform.rotation = Quaternion.Euler(turn.x, turn.y, turn.z); Carry(car); break;
 				case "speed":
+					float speed = Number(word[1]);
+					car.GetComponent<Rigidbody>().velocity = car.transform.rotation * Vector3.forward * speed;
 					// A 0.5 m wheel turns speed / (2 pi 0.5) times a second.
-					car.GetComponent<Rigidbody>().velocity = car.transform.rotation * Vector3.forward * Number(word[1]);
 					foreach (string name in wheels)
-						GameObject.Find(name).GetComponent<WheelCollider>().rpm = Number(word[1]) * 60 / (float)Math.PI;
+						GameObject.Find(name).GetComponent<WheelCollider>().rpm = speed * 60 / (float)Math.PI;
 					break;
 				case "hit": Engine.Collide("Car", word[1]); break;
 				case "show": break;
