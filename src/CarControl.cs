@@ -100,9 +100,17 @@ public partial class CarControl : MonoBehaviour
 		wheelXrotation += rearWheel1.rpm * 0.08f;
 		
 		//klavye girdileri
-		motor = Input.GetAxis("Vertical");
+		// The keyboard axes take over only while pressed, so the touch pedal and the on-screen wheel
+		// keep their values. With no finger down the gas follows the axis, as the pedal is released.
+		if(Input.GetAxis("Vertical") != 0 || Input.touches.Length == 0)
+		{
+			motor = Input.GetAxis("Vertical");
+		}
 		// The keyboard axis maps to ±45 degrees of front-wheel steer.
-		steer = (Input.GetAxis("Horizontal")) * 45;
+		if(Input.GetAxis("Horizontal") != 0)
+		{
+			steer = (Input.GetAxis("Horizontal")) * 45;
+		}
 		
 		//motor frenleme dönme kuvvetleri
 		rearWheel1.motorTorque = 20 * vState * motor;

@@ -14,7 +14,7 @@ public class CarRollControl : MonoBehaviour {
 	}
 	
 	
-	void Update () {
+	void FixedUpdate () {
 			// The downward push along the car's own up axis grows with speed, at 30 units of force
 			// per unit of speed.
 			rigidbody.AddForce(-transform.up*rigidbody.velocity.magnitude*30);

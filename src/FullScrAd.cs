@@ -27,7 +27,7 @@ public class FullScrAd : MonoBehaviour {
 	void Update () {
 		if(Input.GetKey(KeyCode.Escape))
 		{
-			Application.LoadLevel(GameControl.currentLevel);
+			Application.LoadLevel(GameControl.currentLevel+1);
 		}
 	}
 	
@@ -35,7 +35,7 @@ public class FullScrAd : MonoBehaviour {
 	{
 		if(GUI.Button(new Rect(Screen.width-ewidth,0,ewidth,eheight),string.Empty,gse))
 		{
-			Application.LoadLevel(GameControl.currentLevel);
+			Application.LoadLevel(GameControl.currentLevel+1);
 		}
 		
 		// Placed one close-button height down, so it sits below the close button.

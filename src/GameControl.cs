@@ -193,7 +193,7 @@ public class GameControl : MonoBehaviour {
 	void Update () 
 	{
 
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			Application.LoadLevel(1);
 		}
@@ -228,7 +228,8 @@ public class GameControl : MonoBehaviour {
 		proxX = Mathf.Abs((car.position.x-park.position.x));
 		proxZ = Mathf.Abs((car.position.z-park.position.z));
 		//Bölümün (oyunun) kazanılma koşulları
-		if(proxX < proxDegree && proxZ < proxDegree)
+		// Only a round still running can be won, so a time-out or a crash stays lost.
+		if(!EndGameState && proxX < proxDegree && proxZ < proxDegree)
 		{
 			// The car must be nearly stopped (under 1 unit/s) and more than 3 whole seconds must
 			// have passed; on a 50 s level, rTime must be 46 or less.
@@ -312,8 +313,9 @@ public class GameControl : MonoBehaviour {
 				GUI.backgroundColor=Color.gray;
 			}
 			// Next is always drawn, but a click does nothing unless the level is complete; the
-			// grey tint set above marks this.
-			if(GUI.Button(nextPosition,string.Empty,gsNext) && IsComplete )//Sonraki level butonu
+			// grey tint set above marks this. Free mode (level 31) is the last level, so it has no
+			// next one.
+			if(GUI.Button(nextPosition,string.Empty,gsNext) && IsComplete && currentLevel < 31)//Sonraki level butonu
 			{
 				EndGameState=false;
 				IsComplete = false;

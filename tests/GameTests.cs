@@ -81,7 +81,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void ParkingOnTheBayWinsStarsUnlocksTheNextLevelAndNextOpensIt()
+	public void ParkingOnTheBayWinsStarsUnlocksTheNextLevelAndNextOpensItButNotPastFreeMode()
 	{
 		Play(false, "click 600 160", "click 70 130", "show");
 		Assert.NotNull(Drawn("50"));
@@ -96,10 +96,13 @@ public class GameTests
 		More("key Escape", "show");
 		Assert.Equal("texture3Star", Drawn("1").texture);
 		Assert.Equal("textureOpen", Drawn("2").texture);
+		More("load 0", "click 600 200", "move 0 0 10", "wait 4.1", "click 520 280");
+		Assert.Equal(32, Engine.level);
+		Assert.Equal(31, GameControl.currentLevel);
 	}
 
 	[Fact]
-	public void RunningOutOfTimeEndsWithTryAgain()
+	public void RunningOutOfTimeEndsWithTryAgainThatParkingAfterwardsCannotTurn()
 	{
 		Play(false);
 		PlayerPrefs.SetInt("1", 5);
@@ -109,6 +112,10 @@ public class GameTests
 		Assert.NotNull(Drawn("try again"));
 		Assert.NotNull(Drawn("0"));
 		Assert.False(GameControl.IsComplete);
+		More("move 0 0 10", "wait 0.1", "show");
+		Assert.NotNull(Drawn("try again"));
+		Assert.False(GameControl.IsComplete);
+		Assert.Equal(0, PlayerPrefs.GetInt("2d"));
 	}
 
 	[Fact]
@@ -187,15 +194,17 @@ public class GameTests
 		Assert.Equal(60, Brake());
 	}
 
-	[Fact]
-	public void FreeCarTakesTouchGasAndSteersWithTheOnScreenWheel()
+	[Theory]
+	[InlineData(true, 30)]
+	[InlineData(false, 20)]
+	public void EitherCarTakesTouchGasAndSteersWithTheOnScreenWheel(bool free, float torque)
 	{
-		Play(true, "load 2", "touch 1 750 100");
-		Torque(30);
+		Play(free, "load 2", "touch 1 750 100");
+		Torque(torque);
 		More("touch 2 121 200", "drag 2 200 120", "show");
 		Assert.Equal(-SteeringWheelControl.wheelAngle / 12, Wheel("fWC1").steerAngle);
 		Assert.InRange(Wheel("fWC1").steerAngle, 7.4f, 7.5f);
-		Torque(30);
+		Torque(torque);
 	}
 
 	[Fact]
@@ -270,15 +279,15 @@ public class GameTests
 	}
 
 	[Fact]
-	public void AdScreenOpensItsStoreAndClosesToSceneCurrentLevel()
+	public void AdScreenOpensItsStoreAndClosesToTheCurrentLevelsScene()
 	{
 		Play(false, "load 33", "click 400 200");
 		Assert.Equal(1, Printed("open URL market://details?id=com.jalnolor.racing"));
 		GameControl.currentLevel = 5;
 		More("click 780 20");
-		Assert.Equal(5, Engine.level);
+		Assert.Equal(6, Engine.level);
 		More("load 33", "key Escape");
-		Assert.Equal(5, Engine.level);
+		Assert.Equal(6, Engine.level);
 	}
 
 	[Fact]

@@ -69,6 +69,8 @@ namespace UnityEngine
 	{
 		public static Touch[] touches { get { return Engine.touches.ToArray(); } }
 		public static bool GetKey(KeyCode key) { return Engine.keys.Contains(key); }
+		/// <summary>The host holds a key for one frame, so a key held is one pressed this frame.</summary>
+		public static bool GetKeyDown(KeyCode key) { return GetKey(key); }
 		public static float GetAxis(string axisName) { return Engine.axes.TryGetValue(axisName, out float value) ? value : 0; }
 	}
 
