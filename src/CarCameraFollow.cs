@@ -33,10 +33,10 @@ public class CarCameraFollow : MonoBehaviour
 	void Start ()
 	{
 		//ekran oraný farký
-		cCameraWidth = cCameraWidth * Screen.width / 800;
+		cCameraWidth = cCameraWidth * Screen.width / Menu.scrWidth;
 		// Sizes are authored for an 800x480 screen, so on 1600x960 the 70x70 button becomes
 		// 140x140.
-		cCameraHeight = cCameraHeight * Screen.height / 480;
+		cCameraHeight = cCameraHeight * Screen.height / Menu.scrHeight;
 		
 		cCameraPosition = new Rect(10, 10, cCameraWidth, cCameraHeight);
 		

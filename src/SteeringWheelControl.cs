@@ -5,7 +5,7 @@ public class SteeringWheelControl : MonoBehaviour {
 	void Start () {
 		// Scales the size to screen width against an 800-pixel base. Example: 220 at width 1600
 		// becomes 440.
-		wheelSize = wheelSize * Screen.width/800;
+		wheelSize = wheelSize * Screen.width/Menu.scrWidth;
 		wheelSizeCon = wheelSize;
 		wheelBeingHeld = false;
 		wheelPosition=new Rect(10,Screen.height-wheelSize-10,wheelSize,wheelSize);
