@@ -109,7 +109,7 @@ public partial class CarControl : MonoBehaviour
 		// The keyboard axis maps to ±45 degrees of front-wheel steer.
 		if(Input.GetAxis("Horizontal") != 0)
 		{
-			steer = (Input.GetAxis("Horizontal")) * 45;
+			steer = Input.GetAxis("Horizontal") * 45;
 		}
 		
 		//motor frenleme dönme kuvvetleri

@@ -225,8 +225,8 @@ public class GameControl : MonoBehaviour {
 	{
 		//Aracın park alanınadaki konumunun belirleme değişkenleri
 		float proxX, proxZ;
-		proxX = Mathf.Abs((car.position.x-park.position.x));
-		proxZ = Mathf.Abs((car.position.z-park.position.z));
+		proxX = Mathf.Abs(car.position.x-park.position.x);
+		proxZ = Mathf.Abs(car.position.z-park.position.z);
 		//Bölümün (oyunun) kazanılma koşulları
 		// Only a round still running can be won, so a time-out or a crash stays lost.
 		if(!EndGameState && proxX < proxDegree && proxZ < proxDegree)
