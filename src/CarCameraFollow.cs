@@ -92,7 +92,6 @@ public class CarCameraFollow : MonoBehaviour
 			else
 			{
 				cameraState = true;
-				transform.rotation = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z);
 			}
 		}
 	}
